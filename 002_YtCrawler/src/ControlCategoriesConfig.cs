@@ -394,6 +394,25 @@ namespace YtCrawler
         #endregion
 
         /// <summary>
+        /// If building the controls throws, the half-built control is disposed before the exception
+        /// is rethrown.
+        /// </summary>
+        public ControlCategoriesConfig()
+        {
+            try
+            {
+                this.InitializeComponent();
+
+                this.categories = new List<string>();
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+        /// <summary>
         /// The live list, not a copy. Callers who change it must keep it sorted, or later
         /// BinarySearch calls give wrong positions.
         /// </summary>

@@ -66,6 +66,7 @@ namespace YtCrawler
                 listViewItem.SubItems.Add("Information");
                 listViewItem.SubItems.Add("Feed configuration has been changed due to changes in crawler settings.");
                 this.listViewLog.Items.Add(listViewItem);
+                this.toolStripButtonClear.Enabled = true;
 
                 // Raised with null event args, so handlers must not read e.
                 if (this.Apply != null)

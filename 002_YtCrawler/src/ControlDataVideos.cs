@@ -282,6 +282,56 @@ namespace YtCrawler
 
 
         /// <summary>
+        /// Read the videos that match every filter
+        /// </summary>
+        private void toolStripButtonRead_Click(object sender, EventArgs e)
+        {
+            int parameter = 0;
+
+            //check the connection
+            if (this.server.Connection.State != ConnectionState.Open)
+            {
+                if (DialogResult.Yes == MessageBox.Show("The database " + this.server.DataSource + " is disconnected. Do you want to connect?",
+                                                        "Connect to database", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                                                        MessageBoxDefaultButton.Button2))
+                {
+                    if (!this.server.Connect())
+                    {
+                        MessageBox.Show("Cannot connect to database " + this.server.DataSource + ". See the server log for more information.",
+                                        "Database error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
+                }
+                else
+                {
+                    return;
+                }
+            }
+
+            this.dataGridView.Rows.Clear();
+
+            // The columns in the order backgroundWorker_DoWork reads them, and one condition for
+            // each filter, its value bound as parameter p0, p1 and so on.
+            this.query = new OracleCommand("SELECT id, title, author, duration, category, published, views, comments, rating, crawl_master, crawl_type, crawl_slave, crawl_schedule, crawl_string, crawl_errors, crawl_error, crawl_first, crawl_last FROM " + this.settings.DbTableVideos,
+                                           this.server.Connection);
+            this.query.AddToStatementCache = true;
+            foreach (ListViewItem filterItem in this.listViewFilter.Items)
+            {
+                DataFilter filter = filterItem.Tag as DataFilter;
+                this.query.CommandText += ((0 == parameter) ? " WHERE " : " AND ") + filter.Parameter + ":p" + parameter;
+                this.query.Parameters.Add("p" + parameter, filter.Type, filter.Value, ParameterDirection.Input);
+                parameter++;
+            }
+
+            this.toolStripButtonRead.Enabled = false;
+            this.toolStripButtonCancel.Enabled = true;
+
+            this.backgroundWorker.RunWorkerAsync(new DataThreadProperties(this.query));
+        }
+
+
+
+        /// <summary>
         /// Background task: Read YouTube crawler data from database
         /// </summary>
         /// <param name="sender">BackgroundWorker</param>
