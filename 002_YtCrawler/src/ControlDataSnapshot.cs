@@ -15,7 +15,7 @@ namespace YtCrawler
         /// The properties shown, one column each, under their display names.
         /// </summary>
         private static readonly string[] columnProperties = { "Timestamp", "Video", "Views", "Comments", "Rating", "Slave", "Errors", "Error", "Retries" };
-        private PropertyDescriptorCollection descriptors = TypeDescriptor.GetProperties(typeof(DataSnapshotProperties));
+        private static readonly PropertyDescriptorCollection descriptors = TypeDescriptor.GetProperties(typeof(DataSnapshotProperties));
         private DataGridView dataGridView;
         private BackgroundWorker backgroundWorker;
         private ControlServer server;
@@ -41,7 +41,7 @@ namespace YtCrawler
             this.dataGridView.ReadOnly = true;
             this.dataGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             foreach (string name in columnProperties)
-                this.dataGridView.Columns.Add("Column" + name, this.descriptors[name].DisplayName);
+                this.dataGridView.Columns.Add("Column" + name, descriptors[name].DisplayName);
 
             this.backgroundWorker.WorkerReportsProgress = true;
             this.backgroundWorker.DoWork += new DoWorkEventHandler(this.backgroundWorker_DoWork);
@@ -129,7 +129,7 @@ namespace YtCrawler
             {
                 case 0:
                     for (int i = 0; i < columnProperties.Length; i++)
-                        cells[i] = this.descriptors[columnProperties[i]].GetValue(userState.Properties);
+                        cells[i] = descriptors[columnProperties[i]].GetValue(userState.Properties);
                     this.dataGridView.Rows.Add(cells);
                     break;
                 case 1:

@@ -38,7 +38,7 @@ namespace YtCrawler
             this.contentPanel.Message = "Choose a page from the menu on the left.";
             this.Controls.Add(this.contentPanel);
             this.Controls.Add(this.panelMenu);
-            this.ClientSize = new Size(1280, 700);
+            this.ClientSize = new Size(1240, 700);
             this.Text = "YouTube Crawler";
 
             this.controlServer = new ControlServer();

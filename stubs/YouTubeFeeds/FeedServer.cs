@@ -103,7 +103,7 @@ namespace YouTubeFeeds
         /// <summary>
         /// The feed or entry at uri, or null where there is none.
         /// </summary>
-        public XDocument Answer(Uri uri)
+        private XDocument Answer(Uri uri)
         {
             const string root = "/feeds/api/";
             string path = uri.AbsolutePath;
