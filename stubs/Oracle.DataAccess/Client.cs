@@ -17,7 +17,7 @@ namespace Oracle.DataAccess.Client
     /// One connection shared by the pages and the crawlers: each command runs alone on it, under a
     /// lock on this object.
     /// </summary>
-    public class OracleConnection : IDisposable
+    public class OracleConnection
     {
         private readonly NpgsqlConnection connection = new NpgsqlConnection();
 
@@ -40,11 +40,6 @@ namespace Oracle.DataAccess.Client
         {
             lock (this)
                 connection.Close();
-        }
-
-        public void Dispose()
-        {
-            connection.Dispose();
         }
 
         /// <summary>

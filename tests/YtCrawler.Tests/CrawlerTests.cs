@@ -43,7 +43,7 @@ namespace YtCrawler.Tests
                     "Read 1 entries, 0 new videos, from " + Api + "standardfeeds/top_rated/-/Comedy",
                     "Read 2 entries, 0 new videos, from " + Api + "standardfeeds/top_rated/-/Music" },
                     Descriptions(log).Where(d => d.StartsWith("Read ")));
-                Assert.Equal(5L, Helpers.Scalar(server, "SELECT COUNT(*) FROM youtube.videos WHERE id <> :id", ""));
+                Assert.Equal(new string[] { "t1", "t2", "t3", "t4", "t5" }, Videos(server, "id"));
 
                 OracleCommand select = new OracleCommand("SELECT id, title, author, duration, category, published, views, comments, rating, crawl_master, crawl_type, crawl_slave, crawl_schedule, crawl_string, crawl_errors, crawl_error FROM youtube.videos WHERE id = 't4'", server.Connection);
                 OracleDataReader row = select.ExecuteReader();
@@ -67,7 +67,7 @@ namespace YtCrawler.Tests
                 Assert.Equal(2, states.Count);
                 Assert.Equal("Read 2 entries, 2 new videos, from " + Api + "standardfeeds/most_recent", states[1].Description);
                 Assert.Equal(2u, states[1].Count);
-                Assert.Equal(2L, Helpers.Scalar(server, "SELECT COUNT(*) FROM youtube.videos WHERE id <> :id", ""));
+                Assert.Equal(new string[] { "t1", "t2" }, Videos(server, "id"));
             }
         }
 

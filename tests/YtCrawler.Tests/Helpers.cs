@@ -22,14 +22,10 @@ namespace YtCrawler.Tests
         public const string DataSource = "localhost/ytcrawler";
         public const string User = "ytcrawler";
 
-        private static readonly FeedServer feeds = StartFeeds();
-
-        private static FeedServer StartFeeds()
+        static Helpers()
         {
-            FeedServer server = new FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "videos.tsv"),
-                                               new Uri(Environment.GetEnvironmentVariable("http_proxy")).Port);
-            server.Start();
-            return server;
+            new FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "videos.tsv"),
+                           new Uri(Environment.GetEnvironmentVariable("http_proxy")).Port).Start();
         }
 
         /// <summary>
@@ -37,7 +33,6 @@ namespace YtCrawler.Tests
         /// </summary>
         public static ControlServer Connect(ControlServer server)
         {
-            FeedServer started = feeds;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             server.Server.DataSource = DataSource;
             server.Server.Username = User;
@@ -51,13 +46,6 @@ namespace YtCrawler.Tests
         public static void Execute(ControlServer server, string sql)
         {
             new OracleCommand(sql, server.Connection).ExecuteNonQuery();
-        }
-
-        public static object Scalar(ControlServer server, string sql, string id)
-        {
-            OracleCommand command = new OracleCommand(sql, server.Connection);
-            command.Parameters.Add("id", OracleDbType.Varchar2, id, ParameterDirection.Input);
-            return command.ExecuteScalar();
         }
 
         /// <summary>
