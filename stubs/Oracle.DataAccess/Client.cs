@@ -48,7 +48,7 @@ namespace Oracle.DataAccess.Client
         private static string Translate(string oracle)
         {
             NpgsqlConnectionStringBuilder builder = new NpgsqlConnectionStringBuilder();
-            foreach (string pair in (oracle ?? string.Empty).Split(';'))
+            foreach (string pair in oracle.Split(';'))
             {
                 int equals = pair.IndexOf('=');
                 if (equals < 0)
