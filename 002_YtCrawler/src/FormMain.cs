@@ -79,6 +79,21 @@ namespace YtCrawler
         }
 
         /// <summary>
+        /// Disposes the pages too: only the one shown stands in the window's controls.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (Control page in new Control[] { this.controlServer, this.controlCrawlerConfig, this.controlCategoriesConfig,
+                                                         this.controlCrawlerFeeds, this.controlCrawlerMaster, this.controlCrawlerSlave,
+                                                         this.controlCrawlStatistics, this.controlDataVideos, this.controlDataSnapshot })
+                    page.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Adds a side menu item for a page, and the button below the others that clicks it.
         /// </summary>
         private void AddPage(String text, Control page)
