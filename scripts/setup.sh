@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Installs what YtCrawler needs on Debian (Mono with Windows Forms, Xvfb, PostgreSQL), starts
-# PostgreSQL, creates the ytcrawler user and database when missing, loads the schema and builds.
+# PostgreSQL, creates the ytcrawler user, its database and the tests' ytcrawler_test when missing,
+# loads the schema into both and builds.
 set -eu
 cd "$(dirname "$0")/.."
 
@@ -17,7 +18,9 @@ cluster=$(pg_lsclusters -h | head -n 1 | awk '{print $1 " " $2}')
 pg_ctlcluster $cluster start >/dev/null 2>&1 || true
 sql() { su postgres -c "psql -tAq -c \"$1\""; }
 [ "$(sql "SELECT 1 FROM pg_roles WHERE rolname = 'ytcrawler'")" = 1 ] || sql "CREATE ROLE ytcrawler LOGIN PASSWORD 'ytcrawler'"
-[ "$(sql "SELECT 1 FROM pg_database WHERE datname = 'ytcrawler'")" = 1 ] || sql "CREATE DATABASE ytcrawler OWNER ytcrawler"
-PGPASSWORD=ytcrawler PGOPTIONS=--client-min-messages=warning psql -q -h localhost -U ytcrawler -d ytcrawler -f 002_YtCrawler/schema.sql
+for database in ytcrawler ytcrawler_test; do
+    [ "$(sql "SELECT 1 FROM pg_database WHERE datname = '$database'")" = 1 ] || sql "CREATE DATABASE $database OWNER ytcrawler"
+    PGPASSWORD=ytcrawler PGOPTIONS=--client-min-messages=warning psql -q -h localhost -U ytcrawler -d $database -f 002_YtCrawler/schema.sql
+done
 
 dotnet build -nologo -v q -clp:ErrorsOnly YtCrawler.sln

@@ -19,7 +19,7 @@ namespace YtCrawler
         }
 
         /// <summary>
-        /// The feeds in crawl order, the live list of the feeds page.
+        /// The feeds in crawl order, a copy of the feeds page's list as last applied.
         /// </summary>
         public List<CrawlerFeed> Feeds
         {
@@ -28,7 +28,7 @@ namespace YtCrawler
         }
 
         /// <summary>
-        /// The video categories, the live list of the categories page.
+        /// The video categories, a copy of the categories page's list as last applied.
         /// </summary>
         public List<string> Categories
         {

@@ -31,7 +31,7 @@ namespace YtCrawler
             {
                videos[entries++] = video;
                videoCount++;
-               if (entries == videos.Length || videoCount >= settings.MasterCrawlMax || worker.CancellationPending)
+               if (entries == videos.Length || worker.CancellationPending)
                   break;
             }
 

@@ -265,7 +265,7 @@ namespace YtCrawler
          foreach (string category in properties.Categories)
          {
             // The limit and cancellation are checked only before each query starts. A query
-            // already running stops by itself once videoCount reaches MasterCrawlMax.
+            // already running is not cut short here, so videoCount can end above MasterCrawlMax.
             if (videoCount < properties.Settings.MasterCrawlMax && !worker.CancellationPending)
             {
                // "/-/" is the GData category filter segment. For example, the category "Music"

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using FenvoDor;
@@ -56,8 +57,10 @@ namespace YtCrawler
             this.controlCrawlerConfig.Apply += new EventHandler(this.controlCrawlerConfig_Apply);
             this.controlCrawlerMaster.Server = this.controlServer;
             this.controlCrawlerMaster.Settings = settings;
-            this.controlCrawlerMaster.Feeds = this.controlCrawlerFeeds.Feeds;
-            this.controlCrawlerMaster.Categories = this.controlCategoriesConfig.Categories;
+            this.controlCrawlerFeeds.Apply += new EventHandler(this.controlCrawlerFeeds_Apply);
+            this.controlCategoriesConfig.Apply += new EventHandler(this.controlCategoriesConfig_Apply);
+            this.controlCrawlerFeeds_Apply(this.controlCrawlerFeeds, null);
+            this.controlCategoriesConfig_Apply(this.controlCategoriesConfig, null);
             this.controlCrawlerSlave.Server = this.controlServer;
             this.controlCrawlerSlave.Settings = settings;
             this.controlCrawlStatistics.Server = this.controlServer;
@@ -129,6 +132,19 @@ namespace YtCrawler
         private void controlCrawlerConfig_Apply(object sender, EventArgs e)
         {
             this.controlCrawlerFeeds.Settings = this.controlCrawlerConfig.Settings;
+        }
+
+        /// <summary>
+        /// The crawler master gets a copy, so a round already running keeps the list it started with.
+        /// </summary>
+        private void controlCrawlerFeeds_Apply(object sender, EventArgs e)
+        {
+            this.controlCrawlerMaster.Feeds = new List<CrawlerFeed>(this.controlCrawlerFeeds.Feeds);
+        }
+
+        private void controlCategoriesConfig_Apply(object sender, EventArgs e)
+        {
+            this.controlCrawlerMaster.Categories = new List<string>(this.controlCategoriesConfig.Categories);
         }
 
         private void controlDataVideos_ViewSnapshot(object sender, EventArgs e)

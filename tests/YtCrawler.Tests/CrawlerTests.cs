@@ -24,7 +24,9 @@ namespace YtCrawler.Tests
                 ControlCrawlerConfig config = Helpers.Field<ControlCrawlerConfig>(form, "controlCrawlerConfig");
                 config.Settings.CrawlFeedTopRated = true;
                 Helpers.Click(config, "toolStripButtonApply");
-                Helpers.Field<ControlCategoriesConfig>(form, "controlCategoriesConfig").Categories.AddRange(new string[] { "Comedy", "Music" });
+                ControlCategoriesConfig categories = Helpers.Field<ControlCategoriesConfig>(form, "controlCategoriesConfig");
+                categories.Categories.AddRange(new string[] { "Comedy", "Music" });
+                Helpers.Click(categories, "toolStripButtonApply");
                 ControlCrawlerMaster master = Helpers.Field<ControlCrawlerMaster>(form, "controlCrawlerMaster");
                 ListView log = Helpers.Field<ListView>(master, "listViewLog");
 
@@ -55,7 +57,40 @@ namespace YtCrawler.Tests
         }
 
         [Fact]
-        public void MasterCrawlMaxStopsTheCrawl()
+        public void ACategoryAppliedDuringARoundLeavesItWholeAndIsCrawledByTheNext()
+        {
+            using (FormMain form = new FormMain())
+            {
+                Helpers.Connect(Helpers.Field<ControlServer>(form, "controlServer"));
+                Helpers.Field<ControlCrawlerConfig>(form, "controlCrawlerConfig").Settings.MasterCrawlPeriod = TimeSpan.FromSeconds(1);
+                ControlCategoriesConfig categories = Helpers.Field<ControlCategoriesConfig>(form, "controlCategoriesConfig");
+                categories.Categories.AddRange(Enumerable.Range(100, 100).Select(i => "c" + i));
+                Helpers.Click(categories, "toolStripButtonApply");
+                ControlCrawlerMaster master = Helpers.Field<ControlCrawlerMaster>(form, "controlCrawlerMaster");
+                ListView log = Helpers.Field<ListView>(master, "listViewLog");
+
+                Helpers.Click(master, "toolStripButtonStart");
+                Helpers.Until(() => Descriptions(log).Any(d => d.StartsWith("Read ")));
+                Helpers.Field<ToolStripTextBox>(categories, "toolStripTextBoxNew").Text = "Autos";
+                Helpers.Click(categories, "toolStripButtonAdd");
+                Helpers.Click(categories, "toolStripButtonApply");
+                Assert.DoesNotContain(Descriptions(log), d => d.StartsWith("Read ") && d.EndsWith("/-/c199"));
+                Helpers.Until(() => Descriptions(log).Count(d => d.StartsWith("Read ")) >= 101 + 102);
+                Helpers.Click(master, "toolStripButtonStop");
+                Helpers.Until(() => Descriptions(log).Last() == "Crawler stopped.");
+
+                Assert.DoesNotContain(log.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "Error");
+                List<string> rows = Descriptions(log).ToList();
+                int first = rows.FindIndex(d => d.StartsWith("Crawling feed: "));
+                int second = rows.FindIndex(first + 1, d => d.StartsWith("Crawling feed: "));
+                Assert.Equal(101, rows.Skip(first + 1).TakeWhile(d => !d.StartsWith("Crawling feed: ")).Count(d => d.StartsWith("Read ")));
+                Assert.Equal(102, rows.Skip(second + 1).TakeWhile(d => !d.StartsWith("Crawling feed: ")).Count(d => d.StartsWith("Read ")));
+                Assert.Equal("Read 0 entries, 0 new videos, from " + Api + "standardfeeds/most_recent/-/Autos", rows[second + 2]);
+            }
+        }
+
+        [Fact]
+        public void MasterCrawlMaxLetsTheRunningQueryEndAndStartsNoOther()
         {
             using (ControlServer server = Helpers.Connect(new ControlServer()))
             {
@@ -65,9 +100,9 @@ namespace YtCrawler.Tests
                 List<CrawlerMasterUserState> states = Master(server, settings, "standardfeeds/most_recent", "Music");
 
                 Assert.Equal(2, states.Count);
-                Assert.Equal("Read 2 entries, 2 new videos, from " + Api + "standardfeeds/most_recent", states[1].Description);
-                Assert.Equal(2u, states[1].Count);
-                Assert.Equal(new string[] { "t1", "t2" }, Videos(server, "id"));
+                Assert.Equal("Read 3 entries, 3 new videos, from " + Api + "standardfeeds/most_recent", states[1].Description);
+                Assert.Equal(3u, states[1].Count);
+                Assert.Equal(new string[] { "t1", "t2", "t3" }, Videos(server, "id"));
             }
         }
 

@@ -19,7 +19,7 @@ namespace YtCrawler.Tests
     /// </summary>
     static class Helpers
     {
-        public const string DataSource = "localhost/ytcrawler";
+        public const string DataSource = "localhost/ytcrawler_test";
         public const string User = "ytcrawler";
 
         static Helpers()
@@ -29,7 +29,7 @@ namespace YtCrawler.Tests
         }
 
         /// <summary>
-        /// Connects server with the README's values, over empty tables.
+        /// Connects server with the README's values, but to the tests' own database, over empty tables.
         /// </summary>
         public static ControlServer Connect(ControlServer server)
         {
