@@ -70,23 +70,27 @@ namespace FenvoDor
 			Color lightgreen = Color.FromArgb(246, 247, 248);
 			_brush = new LinearGradientBrush(_titlePanelRect, lightgreen, darkgreen, LinearGradientMode.Vertical);
 			e.Graphics.FillRectangle(_brush,_titlePanelRect);
+			_brush.Dispose();
 
 			//borders
 			e.Graphics.DrawLine(_pen,
 			                    _titlePanelRect.Left, _titlePanelRect.Bottom,
 			                    _titlePanelRect.Right,_titlePanelRect.Bottom);
+			_pen.Dispose();
 			_pen = new Pen(Color.White);
 			e.Graphics.DrawLine(_pen, _titlePanelRect.Left, _titlePanelRect.Top,
 			                    _titlePanelRect.Left,_titlePanelRect.Bottom-1);
 			e.Graphics.DrawLine(_pen,
 			                    _titlePanelRect.Left, _titlePanelRect.Top, _titlePanelRect.Right, _titlePanelRect.Top);
+			_pen.Dispose();
 
 			//text
 			Rectangle _textRect = new Rectangle(5,0, this.Width-5, titleHeight-1);
 			Color _textColor = Color.FromArgb(21, 66, 139);
+			using (Font _titleFont = new Font(SystemFonts.MenuFont.FontFamily, titleFontSize, FontStyle.Bold))
 			TextRenderer.DrawText(e.Graphics
 			                      , this.title
-			                      , new Font(SystemFonts.MenuFont.FontFamily, titleFontSize, FontStyle.Bold)
+			                      , _titleFont
 			                      , _textRect
 			                      , _textColor
 			                      , TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
@@ -97,9 +101,10 @@ namespace FenvoDor
 			// The message is centred in the whole client area, title bar included, so it sits at
 			// the panel's vertical middle rather than the body's.
 			Rectangle _msgRect= this.ClientRectangle;
+			using (Font _msgFont = new Font(SystemFonts.MenuFont.FontFamily, SystemFonts.MenuFont.Size))
 			TextRenderer.DrawText(e.Graphics
 			                      , this.Text
-			                      , new Font(SystemFonts.MenuFont.FontFamily, SystemFonts.MenuFont.Size)
+			                      , _msgFont
 			                      , _msgRect
 			                      , _textColor2
 			                      , TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);

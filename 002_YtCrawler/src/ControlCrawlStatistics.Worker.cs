@@ -20,16 +20,18 @@ namespace YtCrawler
 
             try
             {
-                OracleDataReader dataReader = properties.Query.ExecuteReader();
-                while (dataReader.Read())
+                using (OracleDataReader dataReader = properties.Query.ExecuteReader())
                 {
-                    if (worker.CancellationPending)
+                    while (dataReader.Read())
                     {
-                        e.Cancel = true;
-                        dataPoints = 0;
-                        return;
+                        if (worker.CancellationPending)
+                        {
+                            e.Cancel = true;
+                            dataPoints = 0;
+                            return;
+                        }
+                        times.Add(dataReader.GetDateTime(0));
                     }
-                    times.Add(dataReader.GetDateTime(0));
                 }
             }
             catch (Exception)

@@ -146,20 +146,22 @@ namespace YtCrawler
             
             // The whole control is filled first, so each message or chart is drawn on a fresh dark
             // background.
-            g.FillRectangle(brush, this.Bounds);
+            g.FillRectangle(brush, this.ClientRectangle);
             brush.Dispose();
             if (dataPoints <= 0)
             {
                 // dataPoints is at most 0 here, so the index is dataPoints + 3: 0 gives entry 3
                 // (nothing read yet), -1 gives entry 2 ("Please wait..."), -2 gives entry 1 and -3
                 // gives entry 0. Any value below -3 would index outside the array.
-                TextRenderer.DrawText(g, defaultMessage[dataPoints + 3], new System.Drawing.Font(SystemFonts.MenuFont, FontStyle.Bold),
-                                      this.Bounds, Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                using (Font font = new System.Drawing.Font(SystemFonts.MenuFont, FontStyle.Bold))
+                TextRenderer.DrawText(g, defaultMessage[dataPoints + 3], font,
+                                      this.ClientRectangle, Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
             else if ((this.Width < 400) || (this.Height < 300))
             {
-                TextRenderer.DrawText(g, "Window too small", new System.Drawing.Font(SystemFonts.MenuFont, FontStyle.Bold),
-                                      this.Bounds, Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                using (Font font = new System.Drawing.Font(SystemFonts.MenuFont, FontStyle.Bold))
+                TextRenderer.DrawText(g, "Window too small", font,
+                                      this.ClientRectangle, Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
             else
             {

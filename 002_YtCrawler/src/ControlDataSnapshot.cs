@@ -97,12 +97,14 @@ namespace YtCrawler
 
             try
             {
-                OracleDataReader dataReader = properties.Query.ExecuteReader();
-                while (dataReader.Read())
+                using (OracleDataReader dataReader = properties.Query.ExecuteReader())
                 {
-                    worker.ReportProgress(0, new DataSnapshotUserState((byte)0, row++,
-                        new DataSnapshotProperties(dataReader.GetDateTime(0), dataReader.GetString(1), dataReader.GetDecimal(2), dataReader.GetDecimal(3), dataReader.GetDecimal(4),
-                                                   dataReader.GetDecimal(5), dataReader.GetDecimal(6), dataReader.GetDecimal(7), dataReader.GetDecimal(8))));
+                    while (dataReader.Read())
+                    {
+                        worker.ReportProgress(0, new DataSnapshotUserState((byte)0, row++,
+                            new DataSnapshotProperties(dataReader.GetDateTime(0), dataReader.GetString(1), dataReader.GetDecimal(2), dataReader.GetDecimal(3), dataReader.GetDecimal(4),
+                                                       dataReader.GetDecimal(5), dataReader.GetDecimal(6), dataReader.GetDecimal(7), dataReader.GetDecimal(8))));
+                    }
                 }
             }
             catch (Exception exception)

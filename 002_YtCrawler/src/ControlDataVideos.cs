@@ -381,8 +381,10 @@ namespace YtCrawler
             }
             finally
             {
-                // The worker argument is disposed here whether the read finished, failed or was
-                // cancelled.
+                // The reader and the worker argument are disposed here whether the read finished,
+                // failed or was cancelled.
+                if (null != dataReader)
+                    dataReader.Dispose();
                 if (null != properties)
                     properties.Dispose();
             }

@@ -333,7 +333,7 @@ namespace YtCrawler
 
                 // Update controls.
                 toolStripButtonConnect.Enabled = false;
-                toolStripButtonDisconnect.Enabled = true;
+                toolStripButtonDisconnect.Enabled = !Locked;
 
                 // This is raised inside the try block, so if a handler throws, the error is logged
                 // and Connect returns false even though the connection is already open. Handlers
@@ -375,7 +375,7 @@ namespace YtCrawler
                 Log( 0, "Information", "Disconnected from database:  " + properties.DataSource );
 
                 // Update controls.
-                this.toolStripButtonConnect.Enabled = true;
+                this.toolStripButtonConnect.Enabled = !Locked;
                 this.toolStripButtonDisconnect.Enabled = false;
 
                 // As in Connect, if a handler throws here, it is logged and Disconnect returns

@@ -81,6 +81,7 @@ namespace YtCrawler
             reader = command.ExecuteReader();
             while (reader.Read())
                 this.videos.Add(new CrawlerSlaveEntry(reader.GetString(0)));
+            reader.Dispose();
             command.Dispose();
 
             // Each thread takes a contiguous share of the list.

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace YtCrawler
 {
-    [DefaultProperty("Data source")]
+    [DefaultProperty("DataSource")]
     public class ServerProperties: IDisposable
     {
         #region Data Members

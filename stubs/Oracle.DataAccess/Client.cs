@@ -163,7 +163,7 @@ namespace Oracle.DataAccess.Client
         }
     }
 
-    public class OracleDataReader
+    public class OracleDataReader : IDisposable
     {
         private readonly List<object[]> rows = new List<object[]>();
         private readonly int fieldCount;
@@ -192,6 +192,14 @@ namespace Oracle.DataAccess.Client
         public decimal GetDecimal(int i) { return Convert.ToDecimal(Get(i)); }
 
         public DateTime GetDateTime(int i) { return (DateTime)Get(i); }
+
+        /// <summary>
+        /// The rows were read at once, so only they are let go.
+        /// </summary>
+        public void Dispose()
+        {
+            rows.Clear();
+        }
 
         private object Get(int i)
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FenvoDor;
 using Oracle.DataAccess.Client;
@@ -49,6 +51,15 @@ namespace YtCrawler.Tests
                 Helpers.Execute(server, "DELETE FROM youtube.videos");
                 Read(page);
                 Assert.Equal(-3, Helpers.Field<int>(page, "dataPoints"));
+
+                // Placed lower in its parent, the page still paints the whole of itself.
+                page.Location = new Point(0, 200);
+                using (Bitmap bitmap = new Bitmap(page.Width, page.Height))
+                {
+                    using (Graphics graphics = Graphics.FromImage(bitmap))
+                        typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { new PaintEventArgs(graphics, page.ClientRectangle) });
+                    Assert.Equal(Color.FromArgb(32, 32, 32).ToArgb(), bitmap.GetPixel(page.Width / 2, 100).ToArgb());
+                }
             }
         }
 
