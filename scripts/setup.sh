@@ -20,7 +20,7 @@ sql() { su postgres -c "psql -tAq -c \"$1\""; }
 [ "$(sql "SELECT 1 FROM pg_roles WHERE rolname = 'ytcrawler'")" = 1 ] || sql "CREATE ROLE ytcrawler LOGIN PASSWORD 'ytcrawler'"
 for database in ytcrawler ytcrawler_test; do
     [ "$(sql "SELECT 1 FROM pg_database WHERE datname = '$database'")" = 1 ] || sql "CREATE DATABASE $database OWNER ytcrawler"
-    PGPASSWORD=ytcrawler PGOPTIONS=--client-min-messages=warning psql -q -h localhost -U ytcrawler -d $database -f 002_YtCrawler/schema.sql
+    PGPASSWORD=ytcrawler PGOPTIONS=--client-min-messages=warning psql -q -h localhost -U ytcrawler -d $database -f YtCrawler/schema.sql
 done
 
 dotnet build -nologo -v q -clp:ErrorsOnly YtCrawler.sln

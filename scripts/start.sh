@@ -12,7 +12,7 @@ trap 'kill $feeds' EXIT
 export http_proxy=http://127.0.0.1:8642
 
 if [ -n "${DISPLAY:-}" ]; then
-    mono 002_YtCrawler/bin/Debug/net48/YtCrawler.exe
+    mono YtCrawler/bin/Debug/net48/YtCrawler.exe
 else
-    xvfb-run -a mono 002_YtCrawler/bin/Debug/net48/YtCrawler.exe
+    xvfb-run -a mono YtCrawler/bin/Debug/net48/YtCrawler.exe
 fi
