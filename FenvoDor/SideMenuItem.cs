@@ -29,13 +29,10 @@ namespace FenvoDor
 
         public bool Enabled
         {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get 
             {
-                bool e = enabled;
-                return e;
+                return enabled;
             }
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 enabled = value;
@@ -46,8 +43,7 @@ namespace FenvoDor
         {
             get 
             {
-                Image e = imageSmall;
-                return e;
+                return imageSmall;
             }
             set
             {
@@ -59,8 +55,7 @@ namespace FenvoDor
         {
             get 
             {
-                Image e = imageLarge;
-                return e;
+                return imageLarge;
             }
             set
             {
@@ -72,8 +67,7 @@ namespace FenvoDor
         {
             get 
             {
-                object e = tag;
-                return e;
+                return tag;
             }
             set
             {
@@ -85,8 +79,7 @@ namespace FenvoDor
         {
             get 
             {
-                string e = text;
-                return e;
+                return text;
             }
             set
             {
@@ -110,17 +103,16 @@ namespace FenvoDor
             }
         }
 
-        protected void raise_Click(object value0, EventArgs value1)
+        protected void RaiseClick(object sender, EventArgs e)
         {
-            EventHandler e_;
             // Copy the delegate to a local first, so a concurrent remove between the null check
             // and the call cannot leave a null to invoke.
-            e_ = clickHandler;
+            EventHandler handler = clickHandler;
             // The field is null when no handler is attached or the last one was removed, and the
             // event is then dropped silently.
-            if (e_ != null)
+            if (handler != null)
             {
-                e_(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -130,16 +122,16 @@ namespace FenvoDor
         /// </summary>
         public void OnClick(object sender, EventArgs e)
         {
-            this.raise_Click(sender, e);
+            this.RaiseClick(sender, e);
         }
 
         private void ReleaseManagedResources()
         {
         }
 
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool e)
+        protected virtual void Dispose(bool disposing)
         {
-            if (e)
+            if (disposing)
             {
                 this.ReleaseManagedResources();
             }
