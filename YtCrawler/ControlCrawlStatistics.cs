@@ -166,32 +166,32 @@ namespace YtCrawler
             else
             {
                 // Inner plot area inside the fixed margins set in the constructor.
-                Rectangle rect2 = new Rectangle(leftMargin, topMargin, this.Width - leftMargin - rightMargin, this.Height - topMargin - bottomMargin);
+                Rectangle plotArea = new Rectangle(leftMargin, topMargin, this.Width - leftMargin - rightMargin, this.Height - topMargin - bottomMargin);
                 pen = new Pen(Color.White);
-                g.DrawRectangle(pen, rect2 );
+                g.DrawRectangle(pen, plotArea );
                 pen.Dispose();
                 pen = new Pen(Color.FromArgb(255, 64, 64, 64));
                 // Quarter-day lines are drawn only when one day is wider than 50 pixels. numDays
                 // must not be zero here, or the integer division throws.
-                if ((rect2.Width / numDays) > 50)
+                if ((plotArea.Width / numDays) > 50)
                 {
                     for (int i = 0; i < numDays; i++)
                     {
                         for (int j = 1; j < 4; j++)
                         {
-                            g.DrawLine(pen, leftMargin + i * rect2.Width / numDays + j * rect2.Width / (numDays * 4), topMargin + 1, leftMargin + i * rect2.Width / numDays + j * rect2.Width / (numDays * 4), topMargin + rect2.Height - 1);
+                            g.DrawLine(pen, leftMargin + i * plotArea.Width / numDays + j * plotArea.Width / (numDays * 4), topMargin + 1, leftMargin + i * plotArea.Width / numDays + j * plotArea.Width / (numDays * 4), topMargin + plotArea.Height - 1);
                         }
                     }
                 }
                 // Minor lines at a tenth of each step are drawn only when one step is taller than
                 // 50 pixels. numY must not be zero here.
-                if ((rect2.Height / numY) > 50)
+                if ((plotArea.Height / numY) > 50)
                 {
                     for (int k = 0; k < numY; k++)
                     {
                         for (int j = 1; j < 10; j++)
                         {
-                            g.DrawLine(pen, leftMargin + 1, topMargin + k * rect2.Height / numY + j * rect2.Height / (numY * 10), leftMargin + rect2.Width - 1, topMargin + k * rect2.Height / numY + j * rect2.Height / (numY * 10));
+                            g.DrawLine(pen, leftMargin + 1, topMargin + k * plotArea.Height / numY + j * plotArea.Height / (numY * 10), leftMargin + plotArea.Width - 1, topMargin + k * plotArea.Height / numY + j * plotArea.Height / (numY * 10));
                         }
                     }
                 }
@@ -199,11 +199,11 @@ namespace YtCrawler
                 pen = new Pen(Color.DarkGray);
                 for (int i = 1; i < numDays; i++)
                 {
-                    g.DrawLine(pen, leftMargin + i * rect2.Width / numDays, topMargin + 1, leftMargin + i * rect2.Width / numDays, topMargin + rect2.Height - 1);
+                    g.DrawLine(pen, leftMargin + i * plotArea.Width / numDays, topMargin + 1, leftMargin + i * plotArea.Width / numDays, topMargin + plotArea.Height - 1);
                 }
                 for (int i = 1; i < numY; i++)
                 {
-                    g.DrawLine(pen, leftMargin + 1, topMargin + i * rect2.Height / numY, leftMargin + rect2.Width - 1, topMargin + i * rect2.Height / numY);
+                    g.DrawLine(pen, leftMargin + 1, topMargin + i * plotArea.Height / numY, leftMargin + plotArea.Width - 1, topMargin + i * plotArea.Height / numY);
                 }
                 pen.Dispose();
 
@@ -215,9 +215,9 @@ namespace YtCrawler
                     DateTime currentDay = startDay + day;
                     // Labels are written as day/month, matching the axis title.
                     xString = currentDay.Day + "/" + currentDay.Month;
-                    Size size1 = System.Windows.Forms.TextRenderer.MeasureText(xString, SystemFonts.MenuFont);
-                    System.Windows.Forms.TextRenderer.DrawText(g, xString, SystemFonts.MenuFont, new Rectangle((int)(leftMargin + i * rect2.Width / numDays - size1.Width / 2),
-                                                                                                                (int)(topMargin + rect2.Height + 5), 100, 20), Color.White, TextFormatFlags.EndEllipsis);
+                    Size size = System.Windows.Forms.TextRenderer.MeasureText(xString, SystemFonts.MenuFont);
+                    System.Windows.Forms.TextRenderer.DrawText(g, xString, SystemFonts.MenuFont, new Rectangle(leftMargin + i * plotArea.Width / numDays - size.Width / 2,
+                                                                                                                topMargin + plotArea.Height + 5, 100, 20), Color.White, TextFormatFlags.EndEllipsis);
 
                 }
 
@@ -225,28 +225,28 @@ namespace YtCrawler
                 {
                     // Major y labels count down from maxY by incY, one per horizontal grid line.
                     yString = (maxY - i * incY).ToString();
-                    Size size1 = System.Windows.Forms.TextRenderer.MeasureText(yString, SystemFonts.MenuFont);
+                    Size size = System.Windows.Forms.TextRenderer.MeasureText(yString, SystemFonts.MenuFont);
                     // Labels are right-aligned within the left margin and raised 7 pixels to sit
                     // centred on their line.
-                    TextRenderer.DrawText(g, yString, SystemFonts.MenuFont, new Rectangle(0, (int)(topMargin + i * rect2.Height / numY - 7), (int)leftMargin, 20), Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.Right);
+                    TextRenderer.DrawText(g, yString, SystemFonts.MenuFont, new Rectangle(0, topMargin + i * plotArea.Height / numY - 7, leftMargin, 20), Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.Right);
                 }
 
                 // Labels for the minor lines are added only when a step is taller than 200 pixels,
                 // which leaves about 20 pixels per label.
-                if ((rect2.Height / numY) > 200)
+                if ((plotArea.Height / numY) > 200)
                 {
                     for (int i = 0; i < numY; i++)
                     {
                         for (int j = 1; j < 10; j++)
                         {
                             yString = (maxY - i * incY - j * incY / 10).ToString();
-                            Size size1 = System.Windows.Forms.TextRenderer.MeasureText(yString, SystemFonts.MenuFont);
-                            TextRenderer.DrawText(g, yString, SystemFonts.MenuFont, new Rectangle(0, (int)(topMargin + i * rect2.Height / numY + j * rect2.Height / (numY * 10) - 7), (int)leftMargin, 20), Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.Right);
+                            Size size = System.Windows.Forms.TextRenderer.MeasureText(yString, SystemFonts.MenuFont);
+                            TextRenderer.DrawText(g, yString, SystemFonts.MenuFont, new Rectangle(0, topMargin + i * plotArea.Height / numY + j * plotArea.Height / (numY * 10) - 7, leftMargin, 20), Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.Right);
                         }
                     }
 
                 }
-                TextRenderer.DrawText(g, "Date (day/month)", SystemFonts.MenuFont, new Rectangle((int)leftMargin, (int)topMargin + rect2.Height + 20, rect2.Width, 20), Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter);
+                TextRenderer.DrawText(g, "Date (day/month)", SystemFonts.MenuFont, new Rectangle(leftMargin, topMargin + plotArea.Height + 20, plotArea.Width, 20), Color.White, TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter);
                 TextRenderer.DrawText(g, "Number of videos", SystemFonts.MenuFont, new Rectangle(10, 30, 200, 20), Color.White, TextFormatFlags.EndEllipsis);
 
                 // This disposes a pen that was already disposed above before the plot pen is made.
@@ -260,15 +260,15 @@ namespace YtCrawler
                     // A point's x is its offset from startDay in minutes over the span of numDays
                     // days (1440 minutes each). With numDays = 4 and a point 2 days after
                     // startDay, it sits halfway across the inner width.
-                    int x1 = (int)(leftMargin + 1 + (rect2.Width - 2) * ts1.TotalMinutes / (numDays * 1440));
+                    int x1 = (int)(leftMargin + 1 + (plotArea.Width - 2) * ts1.TotalMinutes / (numDays * 1440));
                     // The y axis runs from maxY at the top down to maxY - incY * numY at the
                     // bottom. With maxY = 100, incY = 20 and numY = 5, a value of 60 lands 40% of
                     // the way down the inner height.
-                    int y1 = (int)(topMargin + 1 + (rect2.Height - 2) * (maxY - dataY[i - 1]) / (incY * numY));
+                    int y1 = (int)(topMargin + 1 + (plotArea.Height - 2) * (maxY - dataY[i - 1]) / (incY * numY));
 
                     TimeSpan ts2 = (dataX[i] - startDay);
-                    int x2 = (int)(leftMargin + 1 + (rect2.Width - 2) * ts2.TotalMinutes / (numDays * 1440));
-                    int y2 = (int)(topMargin + 1 + (rect2.Height - 2) * (maxY - dataY[i]) / (incY * numY));
+                    int x2 = (int)(leftMargin + 1 + (plotArea.Width - 2) * ts2.TotalMinutes / (numDays * 1440));
+                    int y2 = (int)(topMargin + 1 + (plotArea.Height - 2) * (maxY - dataY[i]) / (incY * numY));
                     g.DrawLine(pen, x1, y1, x2, y2);
                 }
 

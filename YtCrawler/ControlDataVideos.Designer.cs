@@ -65,7 +65,7 @@ namespace YtCrawler
             this.toolStripButtonRead = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonCancel = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripLabelFiler = new System.Windows.Forms.ToolStripLabel();
+            this.toolStripLabelFilter = new System.Windows.Forms.ToolStripLabel();
             this.toolStripComboBoxFilter = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripLabelCondition = new System.Windows.Forms.ToolStripLabel();
             this.toolStripComboBoxFilterCondition = new System.Windows.Forms.ToolStripComboBox();
@@ -121,7 +121,7 @@ namespace YtCrawler
             this.toolStripButtonRead,
             this.toolStripButtonCancel,
             this.toolStripSeparator1,
-            this.toolStripLabelFiler,
+            this.toolStripLabelFilter,
             this.toolStripComboBoxFilter,
             this.toolStripLabelCondition,
             this.toolStripComboBoxFilterCondition,
@@ -164,11 +164,11 @@ namespace YtCrawler
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(6, 25);
             // 
-            // toolStripLabelFiler
+            // toolStripLabelFilter
             // 
-            this.toolStripLabelFiler.Name = "toolStripLabelFiler";
-            this.toolStripLabelFiler.Size = new System.Drawing.Size(35, 22);
-            this.toolStripLabelFiler.Text = "Filter:";
+            this.toolStripLabelFilter.Name = "toolStripLabelFilter";
+            this.toolStripLabelFilter.Size = new System.Drawing.Size(35, 22);
+            this.toolStripLabelFilter.Text = "Filter:";
             // 
             // toolStripComboBoxFilter
             // 
@@ -544,7 +544,7 @@ namespace YtCrawler
         private System.Windows.Forms.ColumnHeader columnHeaderValue;
         private System.Windows.Forms.ToolStripButton toolStripButtonRead;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripLabel toolStripLabelFiler;
+        private System.Windows.Forms.ToolStripLabel toolStripLabelFilter;
         private System.Windows.Forms.ToolStripComboBox toolStripComboBoxFilter;
         private System.Windows.Forms.ToolStripLabel toolStripLabelValue;
         private System.Windows.Forms.ToolStripTextBox toolStripTextBoxFilterValue;

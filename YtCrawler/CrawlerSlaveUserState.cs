@@ -36,7 +36,7 @@ namespace YtCrawler
 
 		#region IDisposable Members
 
-		void nDispose()
+		void ReleaseResources()
 		{
 		}
 
@@ -92,7 +92,7 @@ namespace YtCrawler
 			if (disposing)
 			{
 				// Managed resource
-				this.nDispose();
+				this.ReleaseResources();
 			}
 		}
 		public void Dispose()

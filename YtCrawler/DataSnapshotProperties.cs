@@ -41,10 +41,9 @@ namespace YtCrawler
         }
 
         //
-        // Pseudo-constructor with dispose semantics.
         // All custom disposal logic should be encapsulated in here...
         //
-        private void Construct()
+        private void ReleaseResources()
         {
         }
         
@@ -131,11 +130,11 @@ namespace YtCrawler
         //
         protected virtual void Dispose(bool disposing)
         {
-            // Construct runs only when disposing is true, that is, from an explicit Dispose call.
+            // ReleaseResources runs only when disposing is true, that is, from an explicit Dispose call.
             // There is no guard flag, so each extra Dispose call runs it again.
             if (disposing)
             {
-                this.Construct();
+                this.ReleaseResources();
             }
         }
 

@@ -34,10 +34,9 @@ namespace YtCrawler
         }
 
         //
-        // Pseudo-constructor with dispose semantics.
         // All custom disposal logic should be encapsulated in here...
         //
-        private void Construct()
+        private void ReleaseResources()
         {
         }
 
@@ -81,7 +80,7 @@ namespace YtCrawler
             if (disposing)
             {
                 // Disposing this state does not dispose the snapshot it holds.
-                this.Construct();
+                this.ReleaseResources();
             }
         }
 
