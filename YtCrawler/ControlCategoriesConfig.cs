@@ -15,13 +15,12 @@ namespace YtCrawler
         #region Events
 
         public event EventHandler Apply;
-        protected void raise_Apply(object value0, EventArgs value1)
+        protected void RaiseApply(object sender, EventArgs e)
         {
-            EventHandler handler = null;
-            handler = Apply;
+            EventHandler handler = Apply;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -87,10 +86,8 @@ namespace YtCrawler
 
         private void toolStripButtonRemove_Click(object sender, EventArgs e)
         {
-            string selected = null;
-
             // Remove is enabled only while exactly one item is selected, so index 0 exists.
-            selected = listView.SelectedItems[0].Text;
+            string selected = listView.SelectedItems[0].Text;
 
             // Looked up by text, since the view's order does not match the sorted list.
             int pos = categories.BinarySearch(selected);
@@ -110,21 +107,20 @@ namespace YtCrawler
 
         private void toolStripButtonApply_Click(object sender, EventArgs e)
         {
-            ListViewItem l = null;
             DateTime now = DateTime.Now;
             
-            l = new ListViewItem(now.ToShortDateString() + " " + now.ToLongTimeString());
+            ListViewItem item = new ListViewItem(now.ToShortDateString() + " " + now.ToLongTimeString());
             // Index 1, because image 0 is the category icon.
-            l.ImageIndex = 1;
-            l.SubItems.Add("Information");
-            l.SubItems.Add("Video categories configuration has been changed.");
+            item.ImageIndex = 1;
+            item.SubItems.Add("Information");
+            item.SubItems.Add("Video categories configuration has been changed.");
             
-            listViewLog.Items.Add(l);
+            listViewLog.Items.Add(item);
 
             toolStripButtonClear.Enabled = true;
 
             // Handlers get null EventArgs and read Categories for the list.
-            raise_Apply(this, null);
+            RaiseApply(this, null);
         }
 
         private void toolStripButtonClear_Click(object sender, EventArgs e)
@@ -179,14 +175,8 @@ namespace YtCrawler
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = null;
-
-            ToolStripItem[] toolStripItems = null;
-            ColumnHeader[] logColumnHeaders = null;
-            ColumnHeader[] categoryColumnHeaders = null;
-
             components = new global::System.ComponentModel.Container();
-            resources = new global::System.ComponentModel.ComponentResourceManager(typeof(global::YtCrawler.ControlCategoriesConfig));
+            ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(global::YtCrawler.ControlCategoriesConfig));
             
             this.toolStrip = new global::System.Windows.Forms.ToolStrip();
             this.toolStripButtonApply = new global::System.Windows.Forms.ToolStripButton();
@@ -213,7 +203,7 @@ namespace YtCrawler
             
             // toolStrip
             
-            toolStripItems = new ToolStripItem[7];
+            ToolStripItem[] toolStripItems = new ToolStripItem[7];
             toolStripItems[0] = this.toolStripButtonApply;
             toolStripItems[1] = this.toolStripSeparator2;
             toolStripItems[2] = this.toolStripButtonAdd;
@@ -286,7 +276,7 @@ namespace YtCrawler
             // listView
             
             this.listView.BorderStyle = global::System.Windows.Forms.BorderStyle.None;
-            categoryColumnHeaders = new ColumnHeader[1];
+            ColumnHeader[] categoryColumnHeaders = new ColumnHeader[1];
             categoryColumnHeaders[0] = this.columnHeaderCategory;
             this.listView.Columns.AddRange(categoryColumnHeaders);
             this.listView.Dock = global::System.Windows.Forms.DockStyle.Fill;
@@ -338,7 +328,7 @@ namespace YtCrawler
             // listViewLog
             
             this.listViewLog.BorderStyle = global::System.Windows.Forms.BorderStyle.None;
-            logColumnHeaders = new ColumnHeader[3];
+            ColumnHeader[] logColumnHeaders = new ColumnHeader[3];
             logColumnHeaders[0] = this.columnHeaderTime;
             logColumnHeaders[1] = this.columnHeaderType;
             logColumnHeaders[2] = this.columnHeaderDescription;
@@ -420,9 +410,7 @@ namespace YtCrawler
         {
             get
             {
-                List<string> getReturn = null;
-                getReturn = this.categories;
-                return getReturn;
+                return this.categories;
             }
         }
 

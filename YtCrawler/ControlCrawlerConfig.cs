@@ -19,13 +19,12 @@ namespace YtCrawler
         /// Reads the delegate into a local once, so a handler removed after the null check cannot
         /// cause a null call.
         /// </summary>
-        protected void raise_Apply(object value0, EventArgs value1)
+        protected void RaiseApply(object sender, EventArgs e)
         {
-            EventHandler handler = null;
-            handler = Apply;
+            EventHandler handler = Apply;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -61,23 +60,22 @@ namespace YtCrawler
 
         private void toolStripButtonApply_Click(object sender, EventArgs e)
         {
-            ListViewItem l = null;
             DateTime now = DateTime.Now;
 
             // Local time, in the current culture's short date and long time formats.
-            l = new ListViewItem(now.ToShortDateString() + " " + now.ToLongTimeString());
+            ListViewItem item = new ListViewItem(now.ToShortDateString() + " " + now.ToLongTimeString());
             // Index 0 in this control's imageList.
-            l.ImageIndex = 0;
-            l.SubItems.Add("Information");
-            l.SubItems.Add("Crawler configuration has been changed.");
+            item.ImageIndex = 0;
+            item.SubItems.Add("Information");
+            item.SubItems.Add("Crawler configuration has been changed.");
 
-            listViewLog.Items.Add(l);
+            listViewLog.Items.Add(item);
 
             toolStripButtonClearLog.Enabled = true;
 
             // Raised after the log entry is added. Handlers get null rather than EventArgs.Empty
             // and read Settings for the values.
-            raise_Apply(this, null);
+            RaiseApply(this, null);
         }
 
         #endregion
@@ -116,13 +114,8 @@ namespace YtCrawler
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = null;
-
-            ColumnHeader[] columnHeaders = null;
-            ToolStripItem[] toolStripItems = null;
-
             components = new global::System.ComponentModel.Container();
-            resources = new global::System.ComponentModel.ComponentResourceManager(typeof(global::YtCrawler.ControlCrawlerConfig));
+            ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(global::YtCrawler.ControlCrawlerConfig));
             
             this.toolStrip = new global::System.Windows.Forms.ToolStrip();
             this.toolStripButtonApply = new global::System.Windows.Forms.ToolStripButton();
@@ -144,7 +137,7 @@ namespace YtCrawler
             
             // toolStrip
             
-            toolStripItems = new ToolStripItem[3];
+            ToolStripItem[] toolStripItems = new ToolStripItem[3];
             toolStripItems[0] = this.toolStripButtonApply;
             toolStripItems[1] = this.toolStripSeparator;
             toolStripItems[2] = this.toolStripButtonClearLog;
@@ -209,7 +202,7 @@ namespace YtCrawler
             // listViewLog
             
             this.listViewLog.BorderStyle = global::System.Windows.Forms.BorderStyle.None;
-            columnHeaders = new ColumnHeader[3];
+            ColumnHeader[] columnHeaders = new ColumnHeader[3];
             columnHeaders[0] = this.columnHeaderTime;
             columnHeaders[1] = this.columnHeaderType;
             columnHeaders[2] = this.columnHeaderDescription;
@@ -299,9 +292,7 @@ namespace YtCrawler
         {
             get
             {
-                CrawlerConfigProperties getReturn = null;
-                getReturn = this.properties;
-                return getReturn;
+                return this.properties;
             }
         }
 

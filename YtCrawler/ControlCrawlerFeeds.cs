@@ -433,9 +433,9 @@ namespace YtCrawler
             if (e.IsSelected)
             {
                 // The first item cannot move up and the last cannot move down.
-                this.toolStripButtonUp.Enabled = e.ItemIndex > 0 ? true : false;
+                this.toolStripButtonUp.Enabled = e.ItemIndex > 0;
                 this.toolStripButtonDown.Enabled =
-                    e.ItemIndex < (this.listView.Items.Count - 1) ? true : false;
+                    e.ItemIndex < (this.listView.Items.Count - 1);
             }
             else
             {
@@ -446,11 +446,10 @@ namespace YtCrawler
 
         private void toolStripButtonUp_Click(object sender, EventArgs e)
         {
-            ListViewItem listViewItem = null;
             // MultiSelect is off and the buttons are enabled only while an item is selected, so
             // index 0 is the sole selection.
-            listViewItem = this.listView.SelectedItems[0];
-            uint index = (uint)this.listView.SelectedIndices[0];
+            ListViewItem listViewItem = this.listView.SelectedItems[0];
+            int index = this.listView.SelectedIndices[0];
             if (0 == index)
             {
                 this.toolStripButtonUp.Enabled = false;
@@ -461,17 +460,16 @@ namespace YtCrawler
                 this.listView.Items.Remove(listViewItem);
                 // Removal shifts later items up one slot, so inserting at index - 1 puts the item
                 // ahead of its former predecessor; for example, an item at 3 ends up at 2.
-                this.listView.Items.Insert((int)index - 1, listViewItem);
+                this.listView.Items.Insert(index - 1, listViewItem);
                 this.UpdateFeedOrder();
             }
         }
 
         private void toolStripButtonDown_Click(object sender, EventArgs e)
         {
-            ListViewItem listViewItem = null;
-            listViewItem = this.listView.SelectedItems[0];
-            uint index = (uint)this.listView.SelectedIndices[0];
-            if (this.listView.Items.Count - 1 == (int)index)
+            ListViewItem listViewItem = this.listView.SelectedItems[0];
+            int index = this.listView.SelectedIndices[0];
+            if (this.listView.Items.Count - 1 == index)
             {
                 this.toolStripButtonUp.Enabled = false;
                 this.toolStripButtonDown.Enabled = false;
@@ -482,7 +480,7 @@ namespace YtCrawler
                 // After the removal the list is one shorter, so index + 1 lands just past the
                 // former successor; for example, an item at 3 of 10 is re-inserted at 4 of the
                 // remaining 9.
-                this.listView.Items.Insert((int)index + 1, listViewItem);
+                this.listView.Items.Insert(index + 1, listViewItem);
                 this.UpdateFeedOrder();
             }
         }
@@ -538,11 +536,9 @@ namespace YtCrawler
         /// </summary>
         private void toolStripButtonApply_Click(object sender, EventArgs e)
         {
-            ListViewItem listViewItem = null;
-
             // write a message to log
             DateTime now = DateTime.Now;
-            listViewItem = new ListViewItem(now.ToShortDateString() + " " + now.ToLongTimeString());
+            ListViewItem listViewItem = new ListViewItem(now.ToShortDateString() + " " + now.ToLongTimeString());
             listViewItem.ImageIndex = 2;
             listViewItem.SubItems.Add("Information");
             listViewItem.SubItems.Add("Feed configuration has been changed.");

@@ -101,7 +101,7 @@ namespace YtCrawler
                 {
                     while (dataReader.Read())
                     {
-                        worker.ReportProgress(0, new DataSnapshotUserState((byte)0, row++,
+                        worker.ReportProgress(0, new DataSnapshotUserState(0, row++,
                             new DataSnapshotProperties(dataReader.GetDateTime(0), dataReader.GetString(1), dataReader.GetDecimal(2), dataReader.GetDecimal(3), dataReader.GetDecimal(4),
                                                        dataReader.GetDecimal(5), dataReader.GetDecimal(6), dataReader.GetDecimal(7), dataReader.GetDecimal(8))));
                     }
@@ -109,7 +109,7 @@ namespace YtCrawler
             }
             catch (Exception exception)
             {
-                worker.ReportProgress(0, new DataSnapshotUserState((byte)1, exception.Message));
+                worker.ReportProgress(0, new DataSnapshotUserState(1, exception.Message));
             }
             finally
             {

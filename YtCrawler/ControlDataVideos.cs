@@ -47,7 +47,7 @@ namespace YtCrawler
         {
             // Add is allowed only for a non-empty text value; each field's format is checked when
             // Add is clicked.
-            this.toolStripButtonAddFilter.Enabled = (this.toolStripTextBoxFilterValue.Text == string.Empty) ? false : true;
+            this.toolStripButtonAddFilter.Enabled = this.toolStripTextBoxFilterValue.Text != string.Empty;
         }
 
 
@@ -276,7 +276,7 @@ namespace YtCrawler
             // This assumes one item is selected; the Delete button is enabled only while a filter
             // is selected, and MultiSelect is off.
             this.listViewFilter.Items.Remove(this.listViewFilter.SelectedItems[0]);
-            this.toolStripButtonClearFilters.Enabled = (this.listViewFilter.Items.Count > 0) ? true : false;
+            this.toolStripButtonClearFilters.Enabled = this.listViewFilter.Items.Count > 0;
         }
 
 
@@ -339,13 +339,10 @@ namespace YtCrawler
         private void backgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             OracleDataReader dataReader = null;
-            System.ComponentModel.BackgroundWorker worker = null;
             UInt32 itemId = 0;
             DataVideoProperties videoProperties = null;
-            Exception exception = null;
             DataThreadProperties properties = e.Argument as DataThreadProperties;
-
-            worker = sender as System.ComponentModel.BackgroundWorker;
+            System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
 
             try
             {
@@ -367,17 +364,16 @@ namespace YtCrawler
                                                                   dataReader.GetDecimal(15), dataReader.GetDateTime(16), dataReader.GetDateTime(17));
                         // Rows are handed to the UI thread through ReportProgress because the grid
                         // may only be touched there; code 0 marks a data row.
-                        worker.ReportProgress(0, new DataVideoUserState((byte)0, itemId, videoProperties));
+                        worker.ReportProgress(0, new DataVideoUserState(0, itemId, videoProperties));
                     }
                     itemId++;
                 }
             }
-            catch (Exception eCatch)
+            catch (Exception exception)
             {
-                exception = eCatch;
                 // Code 1 carries only the message text; the progress handler shows it in a dialog,
                 // and no further rows follow.
-                worker.ReportProgress(0, new DataVideoUserState((byte)1, exception.Message));
+                worker.ReportProgress(0, new DataVideoUserState(1, exception.Message));
             }
             finally
             {
@@ -414,10 +410,9 @@ namespace YtCrawler
         /// </summary>
         private void backgroundWorker_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
-            DataVideoUserState userState = null;
+            DataVideoUserState userState = e.UserState as DataVideoUserState;
             object[] columns = null;
             int rowIndex = -1;
-            userState = e.UserState as DataVideoUserState;
 
             // UserState is always a DataVideoUserState built by DoWork, and it is cast without a
             // null check.

@@ -316,15 +316,13 @@ namespace YtCrawler
             }
 
             // Set the connection parameters
-            Boolean pooling = properties.Pooling;
             // The grid values are read only here, so edits made while connected take effect on the
             // next Connect. The Pooling value is written as "True" or "False".
             oracleConnection.ConnectionString = "Data Source=" + properties.DataSource +
                                                 ";User Id=" + properties.Username +
                                                 ";Password=" + properties.Password +
-                                                ";Pooling=" + pooling.ToString() + ";";
+                                                ";Pooling=" + properties.Pooling.ToString() + ";";
 
-            Exception connectionException = null;
             try
             {
                 oracleConnection.Open();
@@ -345,8 +343,7 @@ namespace YtCrawler
             }
             catch (Exception e)
             {
-                connectionException = e;
-                Log( 2, "Error", connectionException.Message );
+                Log( 2, "Error", e.Message );
             }
 
             return status;
@@ -367,7 +364,6 @@ namespace YtCrawler
                 return false;
             }
 
-            Exception disconnectionException = null;
             try
             {
                 oracleConnection.Close();
@@ -387,8 +383,7 @@ namespace YtCrawler
             }
             catch (Exception e)
             {
-                disconnectionException = e;
-                Log( 2, "Error", disconnectionException.Message );
+                Log( 2, "Error", e.Message );
             }
 
             return status;
@@ -463,11 +458,9 @@ namespace YtCrawler
         /// </summary>
         private void Log( UInt32 image, String type, String description )
         {
-            ListViewItem item = null;
-
             DateTime dt = DateTime.Now;
             // The date and time format follows the current culture.
-            item = new ListViewItem( dt.ToShortDateString() + " " + dt.ToLongTimeString() );
+            ListViewItem item = new ListViewItem( dt.ToShortDateString() + " " + dt.ToLongTimeString() );
 
             // Callers pass 0 for information, 1 for warning and 2 for error, which index the
             // images in imageList.

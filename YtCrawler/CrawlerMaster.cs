@@ -77,7 +77,7 @@ namespace YtCrawler
       // other objects. Only unmanaged resources can be disposed.
       protected virtual void Dispose(bool disposing)
       {
-         if (disposing == true)
+         if (disposing)
          {
             // If disposing equals true, dispose all managed
             // and unmanaged resources.
@@ -160,7 +160,7 @@ namespace YtCrawler
       // other objects. Only unmanaged resources can be disposed.
       protected virtual void Dispose(bool disposing)
       {
-         if (disposing == true)
+         if (disposing)
          {
             // If disposing equals true, dispose all managed
             // and unmanaged resources.
@@ -246,12 +246,9 @@ namespace YtCrawler
 
       private void CrawlFeed(CrawlerFeed feed)
       {
-         string feedUri = null;
-         string queryUri = null;
-
          // feed.Uri holds only the path below the fixed API root. The plain feed is crawled only
          // when CrawlBase is set, but the category queries below run whether or not it is.
-         feedUri = "http://gdata.youtube.com/feeds/api/" + feed.Uri;
+         string feedUri = "http://gdata.youtube.com/feeds/api/" + feed.Uri;
 
          //crawling the Base thing
          if (properties.Settings.CrawlBase && videoCount < properties.Settings.MasterCrawlMax && !worker.CancellationPending)
@@ -270,7 +267,7 @@ namespace YtCrawler
             {
                // "/-/" is the GData category filter segment. For example, the category "Music"
                // gives feedUri + "/-/Music".
-               queryUri = feedUri + "/-/" + category;
+               string queryUri = feedUri + "/-/" + category;
 
                //feed crawl
                CrawlFeedUri(queryUri);
@@ -308,7 +305,7 @@ namespace YtCrawler
       {
          // Only the collected array is released. The request objects are disposed at the end of
          // Execute.
-         if (disposing == true)
+         if (disposing)
          {
             // If disposing equals true, dispose all managed
             // and unmanaged resources.
