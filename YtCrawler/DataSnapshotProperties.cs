@@ -130,8 +130,8 @@ namespace YtCrawler
         //
         protected virtual void Dispose(bool disposing)
         {
-            // ReleaseResources runs only when disposing is true, that is, from an explicit Dispose call.
-            // There is no guard flag, so each extra Dispose call runs it again.
+            // ReleaseResources runs only when disposing is true, that is, from an explicit Dispose
+            // call. There is no guard flag, so each extra Dispose call runs it again.
             if (disposing)
             {
                 this.ReleaseResources();
